@@ -1,0 +1,11 @@
+namespace 特征码配置
+{
+	internal static class Program
+	{
+		[System.STAThread]
+		private static void Main()
+		{
+			System.Windows.Forms.Application.Run(new Form1());
+		}
+	}
+}

@@ -1,0 +1,30 @@
+namespace 特征码配置.Properties
+{
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+	internal class Resources
+	{
+		private static global::System.Resources.ResourceManager resourceMan;
+
+		internal static global::System.Resources.ResourceManager ResourceManager
+		{
+			get
+			{
+				if (resourceMan == null)
+				{
+					resourceMan = new global::System.Resources.ResourceManager("特征码配置.Properties.Resources", typeof(Resources).Assembly);
+				}
+				return resourceMan;
+			}
+		}
+
+		internal static global::System.Drawing.Bitmap bg5855
+		{
+			get
+			{
+				return (global::System.Drawing.Bitmap)ResourceManager.GetObject("bg5855");
+			}
+		}
+	}
+}
