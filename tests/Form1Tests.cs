@@ -96,5 +96,89 @@ namespace 特征码配置.Tests
 			}
 			Xunit.Assert.True(Part<System.Windows.Forms.RadioButton>(form, "rb_php").Checked);
 		}
+
+		[Xunit.Fact]
+		public void SavedRulesLoadWhenWindowOpens()
+		{
+			Form1 first = Open();
+			Add(first, "eval(");
+			first.Close();
+			Xunit.Assert.Equal(new string[] { "1 eval(" }, Listed(Open()));
+		}
+
+		[Xunit.Fact]
+		public void AddListsNumbersAndKeepsNewRulesOnly()
+		{
+			Form1 form = Open();
+			Add(form, "eval(");
+			Add(form, "assert(");
+			Add(form, "");
+			Add(form, "eval(");
+			Xunit.Assert.Equal(new string[] { "1 eval(", "2 assert(" }, Listed(form));
+			Xunit.Assert.Equal("eval(龖assert(龖", Saved("php"));
+		}
+
+		[Xunit.Fact]
+		public void PickPutsRuleInBox()
+		{
+			Form1 form = Open();
+			Add(form, "eval(");
+			Add(form, "assert(");
+			Pick(form, 0);
+			Xunit.Assert.Equal("eval(", Part<System.Windows.Forms.TextBox>(form, "txt_FuncName").Text);
+		}
+
+		[Xunit.Fact]
+		public void ModifyChangesPickedRuleOnly()
+		{
+			Form1 form = Open();
+			Add(form, "eval(");
+			Add(form, "assert(");
+			Pick(form, 0);
+			Part<System.Windows.Forms.TextBox>(form, "txt_FuncName").Text = "system(";
+			Part<System.Windows.Forms.Button>(form, "button3").PerformClick();
+			Xunit.Assert.Equal(new string[] { "1 system(", "2 assert(" }, Listed(form));
+			Xunit.Assert.Equal("system(龖assert(龖", Saved("php"));
+
+			Part<System.Windows.Forms.TextBox>(form, "txt_FuncName").Text = "exec(";
+			Part<System.Windows.Forms.Button>(form, "button3").PerformClick();
+			Xunit.Assert.Equal(new string[] { "1 system(", "2 assert(" }, Listed(form));
+			Xunit.Assert.Equal("system(龖assert(龖", Saved("php"));
+		}
+
+		[Xunit.Fact]
+		public void DeleteRemovesPickedRuleAndRefreshReloadsFile()
+		{
+			Form1 form = Open();
+			Form1 other = Open();
+			Add(form, "eval(");
+			Add(form, "assert(");
+			Add(form, "system(");
+			Pick(form, 1);
+			Part<System.Windows.Forms.ToolStripMenuItem>(form, "删除ToolStripMenuItem").PerformClick();
+			Xunit.Assert.Equal(new string[] { "1 eval(", "2 system(" }, Listed(form));
+			Xunit.Assert.Equal("eval(龖system(龖", Saved("php"));
+
+			Xunit.Assert.Empty(Listed(other));
+			Part<System.Windows.Forms.ToolStripMenuItem>(other, "刷新ToolStripMenuItem").PerformClick();
+			Xunit.Assert.Equal(new string[] { "1 eval(", "2 system(" }, Listed(other));
+		}
+
+		[Xunit.Fact]
+		public void EachTypeKeepsItsOwnList()
+		{
+			Form1 form = Open();
+			foreach (string type in Types)
+			{
+				Part<System.Windows.Forms.RadioButton>(form, "rb_" + type).PerformClick();
+				Add(form, type + "-rule");
+			}
+			foreach (string type in Types)
+			{
+				Part<System.Windows.Forms.RadioButton>(form, "rb_" + type).PerformClick();
+				Xunit.Assert.Equal(new string[] { "1 " + type + "-rule" }, Listed(form));
+				Xunit.Assert.Equal(type + "-rule龖", Saved(type));
+			}
+		}
 	}
 }
