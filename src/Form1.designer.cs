@@ -49,7 +49,7 @@ namespace 特征码配置
 			string text = "";
 			try
 			{
-				fileStream = new System.IO.FileStream(this.ConfigPath + ".dll", System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
+				fileStream = new System.IO.FileStream(this.ConfigPath + ".dll", System.IO.FileMode.Open, System.IO.FileAccess.Read);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 				binaryFormatter.Binder = new RulesBinder();
 				System.Collections.Hashtable hashtable = binaryFormatter.Deserialize(fileStream) as System.Collections.Hashtable;
@@ -58,6 +58,7 @@ namespace 特征码配置
 			}
 			catch (System.Exception)
 			{
+				System.Windows.Forms.MessageBox.Show("读取失败", "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 			}
 			finally
 			{
@@ -140,6 +141,7 @@ namespace 特征码配置
 			}
 			catch (System.Exception)
 			{
+				throw;
 			}
 			finally
 			{
@@ -150,8 +152,8 @@ namespace 特征码配置
 				catch (System.Exception)
 				{
 				}
+				this.Get_Rules();
 			}
-			this.Get_Rules();
 		}
 		public void UpdateFunc()
 		{

@@ -5,6 +5,7 @@ namespace 特征码配置.Tests
 		private const System.Reflection.BindingFlags Hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
 		private static readonly string ConfigFolder = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "config");
 		private static readonly string[] Types = new string[] { "php", "asp", "jsp", "aspx" };
+		private static readonly System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
 
 		public Form1Tests()
 		{
@@ -25,7 +26,7 @@ namespace 特征码配置.Tests
 			System.IO.Directory.Delete(ConfigFolder, true);
 		}
 
-		// Shows a Form1 as Program does, with a timer that closes the message boxes it opens.
+		// Shows a Form1 as Program does, with a timer that notes and closes the message boxes it opens.
 		private static Form1 Open()
 		{
 			Form1 form = new Form1();
@@ -37,6 +38,7 @@ namespace 特征码配置.Tests
 				{
 					if (!(open is Form1))
 					{
+						Shown.Add((string)open.GetType().GetField("msgbox_text", Hidden).GetValue(open));
 						open.Close();
 					}
 				}
@@ -116,6 +118,11 @@ namespace 特征码配置.Tests
 			Add(form, "eval(");
 			Xunit.Assert.Equal(new string[] { "1 eval(", "2 assert(" }, Listed(form));
 			Xunit.Assert.Equal("eval(龖assert(龖", Saved("php"));
+
+			System.IO.Directory.Delete(ConfigFolder, true);
+			Add(form, "system(");
+			Xunit.Assert.Equal("添加失败", Shown[Shown.Count - 1]);
+			System.IO.Directory.CreateDirectory(ConfigFolder);
 		}
 
 		[Xunit.Fact]
