@@ -73,12 +73,7 @@ namespace 特征码配置
 				for (int i = 0; i < num; i++)
 				{
 					System.Windows.Forms.ListViewItem listViewItem = new System.Windows.Forms.ListViewItem((this.lv_list_Rules.Items.Count + 1).ToString());
-					System.Windows.Forms.ListViewItem.ListViewSubItemCollection subItems = listViewItem.SubItems;
-					char[] separator = new char[]
-					{
-						'龖'
-					};
-					subItems.Add(text.Split(separator)[i]);
+					listViewItem.SubItems.Add(text.Split('龖')[i]);
 					this.lv_list_Rules.Items.Add(listViewItem);
 				}
 			}
@@ -157,7 +152,6 @@ namespace 特征码配置
 		}
 		public void UpdateFunc()
 		{
-			System.IO.StreamWriter streamWriter = null;
 			try
 			{
 				this.lv_list_Rules.SelectedItems[0].SubItems[1].Text = this.txt_FuncName.Text;
@@ -166,16 +160,6 @@ namespace 特征码配置
 			catch (System.Exception)
 			{
 				throw;
-			}
-			finally
-			{
-				try
-				{
-					streamWriter.Close();
-				}
-				catch (System.Exception)
-				{
-				}
 			}
 		}
 		private void button3_Click(object sender, System.EventArgs e)
