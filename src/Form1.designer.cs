@@ -69,8 +69,8 @@ namespace 特征码配置
 			}
 			try
 			{
-				int num = text.Length - text.Replace("龖", "").Length;
-				for (int i = 0; i < num; i++)
+				int ruleCount = text.Length - text.Replace("龖", "").Length;
+				for (int i = 0; i < ruleCount; i++)
 				{
 					System.Windows.Forms.ListViewItem listViewItem = new System.Windows.Forms.ListViewItem((this.lv_list_Rules.Items.Count + 1).ToString());
 					listViewItem.SubItems.Add(text.Split('龖')[i]);
@@ -104,9 +104,9 @@ namespace 特征码配置
 					return;
 				}
 			}
-			System.Windows.Forms.ListViewItem listViewItem2 = new System.Windows.Forms.ListViewItem((this.lv_list_Rules.Items.Count + 1).ToString());
-			listViewItem2.SubItems.Add(this.txt_FuncName.Text);
-			this.lv_list_Rules.Items.Add(listViewItem2);
+			System.Windows.Forms.ListViewItem newItem = new System.Windows.Forms.ListViewItem((this.lv_list_Rules.Items.Count + 1).ToString());
+			newItem.SubItems.Add(this.txt_FuncName.Text);
+			this.lv_list_Rules.Items.Add(newItem);
 			try
 			{
 				this.AddOrUpdateOrDelFunc();
